@@ -1,0 +1,8 @@
+namespace Obrotro.GroupPolicy.Accessors
+{
+    public enum CacheSetting
+    {
+        OnDemand,
+        PreLoad,
+    }
+}
