@@ -29,7 +29,7 @@ namespace ShowPolicies
             {
                 object value = property.GetValue(settings);
                 IEnumerable<string> list = value as IEnumerable<string>;
-                if (list != null && !(value is string))
+                if (list != null)
                 {
                     value = string.Join(",", list);
                 }

@@ -14,7 +14,7 @@ namespace MMPoliciesSDK.Tests
 
         private static readonly string CurrentSession = Process.GetCurrentProcess().SessionId.ToString();
 
-        private readonly List<string> written = new List<string>();
+        private readonly HashSet<string> written = new HashSet<string>();
 
         private void Write(string session, string value, object data, RegistryValueKind kind)
         {
