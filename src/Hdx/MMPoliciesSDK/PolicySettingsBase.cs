@@ -62,14 +62,14 @@ namespace Obrotro.GroupPolicy.Accessors
             {
                 lock (settings)
                 {
-                    return LoadKept(name);
+                    return GetOrRead(name);
                 }
             }
 
-            return LoadKept(name);
+            return GetOrRead(name);
         }
 
-        private object LoadKept(string name)
+        private object GetOrRead(string name)
         {
             object value;
             if (!settings.TryGetValue(name, out value))
